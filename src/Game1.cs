@@ -32,7 +32,7 @@ namespace TheNunBoat
         int mode_ = 5;  //0 to build, 1 to play, 2 for nav menu, 3 for journey's end, 4 for failure, 5 for titlescreen,
                         //6 for chance card, 7 for story
         ControlManager cm = new ControlManager();
-        SideBar sideBar_ = new BuildBar(600, 0);
+        SideBar sideBar_ = new SideBar(600, 0);
         Random rand_ = new Random();
 
         int speed_ = 20;
@@ -124,6 +124,8 @@ namespace TheNunBoat
             if (Keyboard.GetState().IsKeyDown(Keys.D3))
                 speed_ = 1;
             
+            cm.update(Mouse.GetState());
+
             // A non-negative return switches mode to that button's index; a negative return means
             // nothing was pressed this frame.
             int activeButton = sideBar_.update(cm, time_, money_, boat_.getActiveNun());
@@ -145,8 +147,6 @@ namespace TheNunBoat
                     boat_.addReserveNuns();
                 }
             }
-
-            cm.update(Mouse.GetState());
 
             // Boat.update returns a cost: positive when building, negative when selling or laying
             // deck. Example: a 20 floor tile takes 20, and a sale returns -refund, which adds
@@ -234,7 +234,7 @@ namespace TheNunBoat
                 }
             }
 
-            if (mode_ == 5)
+            else if (mode_ == 5)
             {
                 if (cm.LeftMouseClicked)
                 {
@@ -265,6 +265,7 @@ namespace TheNunBoat
                     if (boat_.checkForFailure())
                     {
                         mode_ = 4;
+                        MediaPlayer.Play(gameover);
                     }
                     else
                     {
