@@ -21,8 +21,13 @@ namespace TheNunBoat.Tests
         public static ControlManager Frame(int x, int y, ButtonState left)
         {
             ControlManager cm = new ControlManager();
-            cm.update(new MouseState(x, y, 0, left, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released));
+            cm.update(MouseAt(x, y, left));
             return cm;
+        }
+
+        public static MouseState MouseAt(int x, int y, ButtonState left)
+        {
+            return new MouseState(x, y, 0, left, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released);
         }
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace TheNunBoat.Tests
             ControlManager held = Click(620, 84 + 48 + 30);
             bar.update(held, 100, 500, null);
             Assert.Equal(3, bar.PressedButton);
-            held.update(new MouseState(650, 84 + 96 + 30, 0, ButtonState.Pressed, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released));
+            held.update(MouseAt(650, 84 + 96 + 30, ButtonState.Pressed));
             bar.update(held, 100, 500, null);
             Assert.Equal(3, bar.PressedButton);
         }
