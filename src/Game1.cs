@@ -223,11 +223,10 @@ namespace TheNunBoat
                 if (cm.LeftMouseClicked)
                 {
                     // Reloading content builds a new boat, route and graphics and restarts the
-                    // theme. Money, time and distance are then overwritten, so the reload's time_
-                    // is discarded.
+                    // theme, and sets time_ to the new route's hours. Money and distance are then
+                    // reset to a first start's values.
                     this.LoadContent();
-                    money_ = 5;
-                    time_ = 0;
+                    money_ = 500;
                     distanceTravelled_ = 0;
 
                     mode_ = 5;
