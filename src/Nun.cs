@@ -414,8 +414,7 @@ namespace TheNunBoat
 
         /// <summary>
         /// Inserts before the first entry with a value greater or equal, so ties go before the
-        /// earlier need. If every existing value is lower, the pair is not added, so the highest
-        /// need can be left out of the list.
+        /// earlier need. If every existing value is lower, the pair goes at the end.
         /// </summary>
         private LinkedList<Vector2> addPriority(LinkedList<Vector2> priorities, int value, int numToAdd)
         {
@@ -429,6 +428,7 @@ namespace TheNunBoat
                     return priorities;
                 }
             }
+            priorities.AddLast(new Vector2(numToAdd, value));
             return priorities;    
         }
 

@@ -125,6 +125,23 @@ namespace TheNunBoat.Tests
         }
 
         [Fact]
+        public void Priorities_ANeedHigherThanAllBeforeItIsStillTried()
+        {
+            Random rand = new Random(18);
+            Boat boat = new Boat(14, rand);
+            boat.update(ClickTile(19, 12), 0, 15, 500, 20);
+            boat.fillAllDirections();
+            Nun nun = Board(boat, 19, 6, rand);
+            nun.LoudMusic = true;
+            nun.health = 300;
+            nun.happiness = 400;
+
+            for (int tick = 0; tick < 20 && nun.Activity != "Dancing."; tick++)
+                Tick(boat);
+            Assert.Equal((19, 12, "Dancing."), (nun.x, nun.y, nun.Activity));
+        }
+
+        [Fact]
         public void DamageStats_AccidentSoilsTheTile_StarvationHurts_ZeroHealthKills_NoHappinessEnrages()
         {
             Random rand = new Random(15);
