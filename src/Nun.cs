@@ -29,13 +29,13 @@ namespace TheNunBoat
 
         public string name = "Sr. Mary Theresa";
 
-        public bool Television = true;
-        public bool LoudMusic = true;
-        public bool SpicyFood = true;
-        public bool Mass = true;
-        public bool Alcohol = true;
-        public bool Poker = true;
-        public bool Neat = true;
+        public bool Television = false;
+        public bool LoudMusic = false;
+        public bool SpicyFood = false;
+        public bool Mass = false;
+        public bool Alcohol = false;
+        public bool Poker = false;
+        public bool Neat = false;
 
         public int x = 0;
         public int y = 0;
@@ -87,8 +87,7 @@ namespace TheNunBoat
             int ran6 = randomNum();
             int ran7 = randomNum(); 
 
-            // Each preference is set only on a roll of 10 or more, about half the time. The fields
-            // start true, so with these defaults every preference ends up true.
+            // Each preference is set only on a roll of 10 or more, about half the time.
             if (ran >= 10) { Television = true; }
             if (ran2 >= 10) { LoudMusic = true; }
             if (ran3 >= 10) { SpicyFood = true; }

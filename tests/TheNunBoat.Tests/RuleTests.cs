@@ -142,6 +142,23 @@ namespace TheNunBoat.Tests
         }
 
         [Fact]
+        public void Preferences_ANunWhoseRollLeavesOutLoudMusicWalksToATelevision()
+        {
+            Random rand = new Random(25);
+            Boat boat = new Boat(14, rand);
+            boat.update(ClickTile(19, 12), 0, 17, 500, 20);
+            boat.fillAllDirections();
+            Nun nun = Board(boat, 19, 6, rand);
+            Assert.False(nun.LoudMusic);
+            Assert.True(nun.Television);
+            nun.happiness = 300;
+
+            for (int tick = 0; tick < 60 && nun.Activity != "Watching TV."; tick++)
+                Tick(boat);
+            Assert.Equal((19, 12, "Watching TV."), (nun.x, nun.y, nun.Activity));
+        }
+
+        [Fact]
         public void DamageStats_AccidentSoilsTheTile_StarvationHurts_ZeroHealthKills_NoHappinessEnrages()
         {
             Random rand = new Random(15);
