@@ -28,7 +28,7 @@ namespace TheNunBoat
 
             if (cm.LeftMouseClicked)
             {
-                if (cm.X > X + 8 && cm.X < X + 120)
+                if (cm.X > X + 8 && cm.X < X + 104)
                 {
                     int buttonX = (cm.X - (X+8)) / 32;
                     // Rows are 48 pixels apart starting at y 84, and only the lower part of each

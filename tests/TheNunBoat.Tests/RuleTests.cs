@@ -32,10 +32,11 @@ namespace TheNunBoat.Tests
         }
 
         [Fact]
-        public void BuildBar_IgnoresTheLabelStripAboveARow_AndAHeldButton()
+        public void BuildBar_IgnoresTheLabelStripAboveARow_ClicksRightOfTheGrid_AndAHeldButton()
         {
             BuildBar bar = new BuildBar(600, 0);
             Assert.Equal(-1, bar.update(Click(650, 84 + 48 + 10), 100, 500, null));
+            Assert.Equal(-1, bar.update(Click(600 + 8 + 100, 84 + 48 * 7 + 30), 100, 500, null));
             Assert.Equal(0, bar.PressedButton);
 
             ControlManager held = Click(620, 84 + 48 + 30);
