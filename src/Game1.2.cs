@@ -45,6 +45,7 @@ namespace TheNunBoat
         /// <param name="surroundings">the surrounding tiles</param>
         /// <returns>the number of tiles away the destination is</returns>
         public int getDistanceTo(string resource, Tile[,] surroundings){
+            int nearest = 9999;
             // Each pass calls ElementAt on a linked list, so this scan is quadratic in the number
             // of stored directions.
             for (int i = 0; i < directions_.Count; i++)
@@ -53,13 +54,14 @@ namespace TheNunBoat
                 {
                     // A destination whose tile holds a nun is skipped, so an occupied bed sends
                     // nuns to the next nearest free one instead.
-                    if (surroundings[directions_.ElementAt(i).DestinationX, directions_.ElementAt(i).DestinationY].Occupant == null)
-                        return directions_.ElementAt(i).Distance;
+                    if (surroundings[directions_.ElementAt(i).DestinationX, directions_.ElementAt(i).DestinationY].Occupant == null
+                        && directions_.ElementAt(i).Distance < nearest)
+                        nearest = directions_.ElementAt(i).Distance;
                 }
             }
             // 9999 means nothing reachable or all destinations occupied; findDirection uses the
             // same value as its starting best, so such tiles never win.
-            return 9999;
+            return nearest;
         }
 
         /// <summary>

@@ -73,10 +73,11 @@ namespace TheNunBoat.Tests
         }
 
         [Fact]
-        public void Voyage_ANunLowOnHealthWalksToABedAndSleeps()
+        public void Voyage_ANunLowOnHealthWalksToTheNearestBedAndSleeps()
         {
             Random rand = new Random(2);
             Boat boat = new Boat(14, rand);
+            boat.update(ClickTile(StartX - 9, StartY + 1), 0, 3, 500, 20);
             boat.update(ClickTile(StartX + 4, StartY + 3), 0, 3, 500, 20);
             boat.fillAllDirections();
             Nun nun = new Nun(0, 0, boat, rand);
