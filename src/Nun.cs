@@ -51,6 +51,8 @@ namespace TheNunBoat
 
         public Nun(int x, int y, Boat surroundings, Random rand)
         {
+            this.x = x;
+            this.y = y;
             num_ = rand;
             surroundings_=surroundings;
             randomizeNun();
@@ -108,9 +110,9 @@ namespace TheNunBoat
         
         public void makeMove()
         {
-            // A nun killed by another nun's rage has Dead set from outside; health hitting zero is
+            // A nun killed by another nun's rage has Dead set from outside; health at or below zero is
             // caught here as well as in damageStats.
-            if (health == 0) dead_ = true;
+            if (health <= 0) dead_ = true;
             if (!dead_)
             {
 
