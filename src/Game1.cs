@@ -84,6 +84,7 @@ namespace TheNunBoat
         protected override void LoadContent()
         {
             // Create a new SpriteBatch, which can be used to draw textures.
+            if (spriteBatch != null) spriteBatch.Dispose();
             spriteBatch = new SpriteBatch(GraphicsDevice);
             navMenu = new NavigationMenu(rand_);
 
