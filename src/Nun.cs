@@ -42,7 +42,7 @@ namespace TheNunBoat
 
 
         public string[] names = new string[20] { "Mary", "Margaret", "Maria", "Frances", "Anne", "Benedicta", "Cecilia", "Mariana", "Amata", "Theresa", "Ava", "Veronica", "Bernadetta", "Lucilla", "Claire", "Catherine", "Joan", "Angelica", "Asumpta", "Concepta" };
-        private Random num_;
+        private Random rand_;
 
         public Nun()
         {
@@ -53,14 +53,14 @@ namespace TheNunBoat
         {
             this.x = x;
             this.y = y;
-            num_ = rand;
+            rand_ = rand;
             surroundings_=surroundings;
             randomizeNun();
         }
 
-        public Nun(bool BigRoom0, bool LoudMusic0, bool SpicyFood0, bool Mass0, bool Alcohol0, bool Poker0, bool Neat0)
+        public Nun(bool Television0, bool LoudMusic0, bool SpicyFood0, bool Mass0, bool Alcohol0, bool Poker0, bool Neat0)
         {
-            Television = BigRoom0;
+            Television = Television0;
             LoudMusic = LoudMusic0;
             SpicyFood = SpicyFood0;
             Mass = Mass0;
@@ -72,38 +72,29 @@ namespace TheNunBoat
         public int randomNum()
         {
             // Range 0 to 19, matching the 20 entries in names.
-            int lol =num_.Next(20);
-            return lol;
+            return rand_.Next(20);
         }
 
         public void randomizeNun()
         {
             name = randomName();
-            sprite_ = num_.Next(6);
-            portrait_ = num_.Next(13);
-            int ran = randomNum(); 
-            int ran2 = randomNum(); 
-            int ran3 = randomNum(); 
-            int ran4 = randomNum(); 
-            int ran5 = randomNum(); 
-            int ran6 = randomNum();
-            int ran7 = randomNum(); 
+            sprite_ = rand_.Next(6);
+            portrait_ = rand_.Next(13);
 
             // Each preference is set only on a roll of 10 or more, about half the time.
-            if (ran >= 10) { Television = true; }
-            if (ran2 >= 10) { LoudMusic = true; }
-            if (ran3 >= 10) { SpicyFood = true; }
-            if (ran4 >= 10) { Mass = true; }
-            if (ran5 >= 10) { Alcohol = true; }
-            if (ran6 >= 10) { Poker = true; }
-            if (ran7 >= 10) { Neat = true; }
+            if (randomNum() >= 10) { Television = true; }
+            if (randomNum() >= 10) { LoudMusic = true; }
+            if (randomNum() >= 10) { SpicyFood = true; }
+            if (randomNum() >= 10) { Mass = true; }
+            if (randomNum() >= 10) { Alcohol = true; }
+            if (randomNum() >= 10) { Poker = true; }
+            if (randomNum() >= 10) { Neat = true; }
         }
 
         public string randomName()
         {
-            int UgandaAsainWoman = randomNum();
             // Also writes the field directly, besides returning the name.
-            name = names[UgandaAsainWoman];
+            name = names[randomNum()];
             Console.WriteLine(name); 
             return name;
         }
@@ -194,7 +185,7 @@ namespace TheNunBoat
                     // Runs after the priority loop whether she moved or not, so a nun can take two
                     // steps in one turn. Rolls 4 and 5 do nothing, so she wanders on about two
                     // thirds of turns.
-                    switch (num_.Next(6))
+                    switch (rand_.Next(6))
                     {
                         case 0:
                             moveUp();
