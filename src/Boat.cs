@@ -90,9 +90,9 @@ namespace TheNunBoat
                                     // Example: value 40 at condition 100 gives 40*100/400 = 10.
                                     // Integer division rounds down, so cheap items in poor
                                     // condition can refund 0.
-                                    int sellType = tiles_[selectedX_, selectedY_].Object.Value * tiles_[selectedX_,selectedY_].Object.Condition / 400;
+                                    int refund = tiles_[selectedX_, selectedY_].Object.Value * tiles_[selectedX_,selectedY_].Object.Condition / 400;
                                     tiles_[selectedX_, selectedY_].Object = null;
-                                    return (-sellType);
+                                    return (-refund);
                                     
                                 }
 
@@ -329,7 +329,7 @@ namespace TheNunBoat
         public Furniture getFurnitureType(int type)
         {
             string furnType = "";
-            int pickedOrder;
+            int pickedEffectiveness;
 
             int pickedValue = 0;
             int[] values = { 15, 30, 45, 5, 10, 15, 40, 55, 85, 10, 20, 30, 20, 30, 50, 15, 30, 55, 80, 120, 200};
@@ -357,10 +357,10 @@ namespace TheNunBoat
                 default: break;
             }
 
-            pickedOrder = (type % 3)+1;
+            pickedEffectiveness = (type % 3)+1;
             pickedValue = values[type];
 
-            return new Furniture(type, furnType, pickedOrder, pickedValue, 100);
+            return new Furniture(type, furnType, pickedEffectiveness, pickedValue, 100);
         }
 
         public Nun getActiveNun()
