@@ -43,7 +43,7 @@ namespace TheNunBoat
                         // Indices from 24 up are the button below the grid. Selection resets to 0
                         // so values[PressedButton] stays in range, and 1 tells the caller to act
                         // on it.
-                        if (PressedButton >= 24)
+                        if (PressedButton >= values.Length)
                         {
                             PressedButton = 0;
                             return 1;

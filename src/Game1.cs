@@ -156,9 +156,9 @@ namespace TheNunBoat
 
             if (mode_ == 1 && time_ <= 0)
             {
-                // Upper bound 13 matches the consequence array and the 13 chance cards; Next(13)
-                // yields 0..12.
-                chanceConsequence_ = rand_.Next(13);
+                // The drawn index also selects the chance card, so there are as many cards as
+                // consequences.
+                chanceConsequence_ = rand_.Next(consequence.Length);
                 mode_ = 6;
             }
 

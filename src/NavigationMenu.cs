@@ -39,7 +39,7 @@ namespace TheNunBoat
             // 100 or 700 picks nothing.
             if (cm.LeftMouseClicked == true && cm.X > 100 && cm.X < 700)
             {
-                for (int i = 0; i < 3; i++)
+                for (int i = 0; i < routes_.Length; i++)
                 {
                     // Row i spans y 432+32i to 464+32i, so row 0 is 432..464, row 1 464..496 and
                     // row 2 496..528, matching the buttons drawn at 432, 464 and 496.
